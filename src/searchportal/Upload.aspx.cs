@@ -1,0 +1,113 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.IO;
+using WebXinLib.Utils;
+
+namespace WebApp.searchportal
+{
+    /// <summary>
+    /// 文件上传
+    /// </summary>
+    public partial class Upload : MemberPage
+    {
+
+        public string rid = "Photo";
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsManager())
+            {
+                Response.Redirect("login.aspx");
+            }
+            if (!string.IsNullOrEmpty(Request.QueryString["rid"]))
+            {
+                rid = Request.QueryString["rid"];
+            }
+        }
+
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+            if (this.FileUpload1.HasFile)
+            {
+                Boolean FileOK = false;
+                String saveDir = Path.GetExtension(FileUpload1.FileName);
+                if (saveDir.Length > 0) saveDir = saveDir.Substring(1);
+                String extension = "jpg|png|gif|bmp|swf|fla|flv|mp3|wmv|rm|rmvb|ram|avi|wma|rar|zip|doc|txt|xls";
+                String[] allowedExtensions = extension.Split('|');
+                for (int i = 0; i < allowedExtensions.Length; i++)
+                {
+                    if (saveDir == allowedExtensions[i])
+                    {
+                        FileOK = true;
+                        saveDir = "." + allowedExtensions[i];
+                        break;
+                    }
+                }
+                if (FileOK)
+                {
+                    string patha = "\\";
+
+                    string rootDir = Server.MapPath("/upload") + patha;
+                    FileUtil.MakeFolder(rootDir);
+                    string folder = DateUtil.GetShortDateString();
+              
+                    string directoryPath = rootDir + patha + folder + patha;
+                    FileUtil.MakeFolder(directoryPath);
+                    string fileName = DateUtil.GetTimeNumString();
+                    string fileSaveName = fileName + saveDir;
+                    string path = directoryPath + fileSaveName;
+                    string resultPath = "/upload/" + folder + "/" + fileSaveName;
+                    StringBuilder sb = new StringBuilder();
+                    sb.Append("<script language=\"javascript\">");
+                    try
+                    {
+                        int file_size = FileUpload1.PostedFile.ContentLength;
+                        if (file_size > 102400 * 1024)
+                        {
+                            sb.Append("alert(\"您上传的文件大小：" + file_size + "超出最大允许的上传文件大小：102400K\");	");
+                        }
+                        else
+                        {
+
+                            int step = 500;
+                            int flag = 0;
+                            Byte[] buffer = new Byte[step];
+                            using (FileStream fStream = new FileStream(path, FileMode.Create))
+                            {
+                                while (flag < file_size)
+                                {
+                                    int j = FileUpload1.PostedFile.InputStream.Read(buffer, 0, step);
+
+                                    fStream.Write(buffer, 0, j);
+                                    flag = flag + j;
+                                }
+                            }
+
+                            string host = HttpContext.Current.Request.Url.Host + HttpContext.Current.Request.ApplicationPath + resultPath;
+                            host=host.Replace("//", "/");
+                            sb.Append("window.parent.document.getElementById('" + HttpUtility.JavaScriptStringEncode(rid) + "').value='http://" + HttpUtility.JavaScriptStringEncode(host) + "';");
+                            sb.Append("window.parent.CloseFrame();");
+                        }
+                        sb.Append("</script>");
+                        ClientScript.RegisterClientScriptBlock(this.GetType(), "upload_ok", sb.ToString());
+                    }
+                    catch (Exception ex)
+                    {
+                        this.Label1.Text = "发生错误：" + ex.Message.ToString();
+                    }
+                }
+                else
+                {
+                    Label1.Text = "请选择正确的文件类型！";
+                }
+            }
+            else
+            {
+                Label1.Text = "没有选择要上传的文件！";
+            }
+        }
+    }
+}
