@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="WeiXin.cs" Inherits="WebApp.WeiXin" %>
