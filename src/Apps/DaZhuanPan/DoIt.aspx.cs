@@ -104,7 +104,7 @@ namespace WebApp.Apps.DaZhuanPan
           else
           {
             ObjectFactory.Instance.GetDzpDao.Add(weixinid, appid, openid, n, "", "", "", DateTime.Now);
-            Response.Write("{\"error\":\"\",\"success\":\"false\",\"prizetype\":,\"sn\":}");
+            Response.Write("{\"error\":\"\",\"success\":\"false\",\"prizetype\":0,\"sn\":0}");
           }
         }
         else

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DoIt.aspx.cs" Inherits="WebApp.Apps.DaZhuanPan.DoIt" %>
