@@ -22,12 +22,13 @@ namespace WebXinLib.Db
 
         private static MySqlConnection Open()
         {
+            Dictionary<string, string> settings = Config.Load();
             MySqlConnection conn = new MySqlConnection(new MySqlConnectionStringBuilder
             {
-                Server = Config.Get("db.ip"),
-                Database = Config.Get("db.name"),
-                UserID = Config.Get("db.username"),
-                Password = Config.Get("db.password"),
+                Server = settings["db.ip"],
+                Database = settings["db.name"],
+                UserID = settings["db.username"],
+                Password = settings["db.password"],
                 CharacterSet = "utf8mb4"
             }.ConnectionString);
             conn.Open();

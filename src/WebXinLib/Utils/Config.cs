@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 
@@ -9,12 +10,25 @@ namespace WebXinLib.Utils
     /// </summary>
     public static class Config
     {
-        public static string Get(string key)
+        /// <summary>
+        /// 一次读出全部配置项
+        /// </summary>
+        public static Dictionary<string, string> Load()
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "app.config"));
-            XmlElement xe = (XmlElement)doc.DocumentElement.SelectSingleNode("add[@key='" + key + "']");
-            return xe == null ? "" : xe.GetAttribute("value");
+            Dictionary<string, string> settings = new Dictionary<string, string>();
+            foreach (XmlElement xe in doc.DocumentElement.SelectNodes("add"))
+            {
+                settings[xe.GetAttribute("key")] = xe.GetAttribute("value");
+            }
+            return settings;
+        }
+
+        public static string Get(string key)
+        {
+            string value;
+            return Load().TryGetValue(key, out value) ? value : "";
         }
 
         public static string ManageUserName
