@@ -36,7 +36,7 @@ namespace WebXinLib.Db
 
         public bool ExitsKey(string userName, string key)
         {
-            return DbHelper.Count("SELECT COUNT(*) FROM wx_member_menu WHERE UserName = @p0 AND MenuKey = @p1", userName, key) > 0;
+            return DbHelper.Count("SELECT COUNT(*) FROM wx_member_menu WHERE UserName = @p0 AND MenuKey = @p1 AND MenuKey <> ''", userName, key) > 0;
         }
 
         public void Add(string userName, int pid, string name, string type, string key, string url, string msgType, string msgText)
