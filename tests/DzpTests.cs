@@ -1,23 +1,23 @@
-using System.Collections.Generic;
-using System.Data;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
-using WebXinLib.Db;
-using WebXinLib.Utils;
 using Xunit;
 
 namespace WebApp.Tests
 {
     public class DzpTests
     {
-        private static readonly DzpDao Draws = ObjectFactory.Instance.GetDzpDao;
+        private const string Loss = "{\"error\":\"\",\"success\":\"false\",\"prizetype\":0,\"sn\":0}";
 
-        private static void Configure(Site site, int draws, int percent, int first, int second)
+        /// <summary>
+        /// Saves the wheel's settings for the member through Module/Dzp/Conf.aspx, and answers the page shown again.
+        /// </summary>
+        private static string Configure(Site site, int draws, int percent, int first, int second)
         {
-            ObjectFactory.Instance.GetAppDao.AddMemberApp(site.Wxid, 1, "<dzp><pnum>" + draws + "</pnum><percent>" + percent
-                + "</percent><ponetitle><![CDATA[iPad]]></ponetitle><ponenum><![CDATA[" + first + "]]></ponenum><psndtitle><![CDATA[U盘]]></psndtitle>"
-                + "<psndnum><![CDATA[" + second + "]]></psndnum><pthdtitle><![CDATA[贴纸]]></pthdtitle><pthdnum><![CDATA[0]]></pthdnum></dzp>");
+            string conf = "searchportal/Module/Dzp/Conf.aspx?uid=" + site.Wxid + "&appid=1";
+            Assert.Contains("window.parent.CloseFrame();", Portal.Manager.Get(conf).Submit(null, "tbNum", draws.ToString(), "tbPer", percent.ToString(),
+                "tbP1", "iPad", "tbPn1", first.ToString(), "tbP2", "U盘", "tbPn2", second.ToString(), "tbP3", "贴纸", "tbPn3", "0", "Button1", "保存").Html);
+            return Portal.Manager.Get(conf).Html;
         }
 
         private static string Post(string page, Site site, string openid, string more = "")
@@ -27,11 +27,13 @@ namespace WebApp.Tests
         }
 
         [Fact]
-        public void GamePageCarriesTheSavedSettingsAndNeedsAnOpenid()
+        public void WheelSettingsAreSavedShownAgainAndCarriedByTheGamePageWhichNeedsAnOpenid()
         {
             using (Site site = new Site())
             {
-                Configure(site, 3, 50, 2, 1);
+                string shown = Configure(site, 3, 50, 2, 1);
+                Assert.Contains("value=\"iPad\"", shown);
+                Assert.Contains("value=\"50\"", shown);
                 string page = Site.Get("Apps/DaZhuanPan/?openid=fan&weixinid=" + site.Wxid + "&appid=1");
                 Assert.Contains("var p_num=3;", page);
                 Assert.Contains("var p_t1='iPad';", page);
@@ -43,27 +45,29 @@ namespace WebApp.Tests
         }
 
         [Fact]
-        public void DrawIsRecordedAndCountedAgainstTheFollowersLimit()
+        public void DrawIsCountedAgainstTheFollowersLimit()
         {
             using (Site site = new Site())
             {
                 Configure(site, 2, 100, 5, 0);
                 Assert.Matches("^\\{\"error\":\"\",\"success\":\"true\",\"prizetype\":1,\"sn\":\\d{15}\\}$", Post("DoIt.aspx", site, "fan"));
-                Assert.Equal(1, Draws.GetPrizeCount(site.Wxid, 1, "fan"));
                 Assert.Contains("\"success\":\"true\"", Post("DoIt.aspx", site, "fan"));
                 Assert.Equal("{\"error\":\"invalid\",\"success\":\"false\",\"prizetype\":0,\"sn\":0}", Post("DoIt.aspx", site, "fan"));
-                Assert.Equal(2, Draws.GetPrizeCount(site.Wxid, 1, 1));
+                Assert.Contains("\"success\":\"true\"", Post("DoIt.aspx", site, "fan2"));
             }
         }
 
         [Fact]
-        public void DrawWithEveryPrizeGivenOutAnswersNoone()
+        public void DrawAnswersALossByTheOddsAndNooneWithEveryPrizeGivenOut()
         {
             using (Site site = new Site())
+            using (Site other = new Site())
             {
-                Configure(site, 5, 100, 1, 0);
-                Assert.Contains("\"prizetype\":1", Post("DoIt.aspx", site, "fan1"));
-                Assert.Equal("{\"error\":\"noone\",\"success\":\"false\",\"prizetype\":0,\"sn\":0}", Post("DoIt.aspx", site, "fan2"));
+                Configure(site, 2, 1, 2, 0);
+                Assert.Contains(Loss, new[] { Post("DoIt.aspx", site, "fan1"), Post("DoIt.aspx", site, "fan1") });
+                Configure(other, 5, 100, 1, 0);
+                Assert.Contains("\"prizetype\":1", Post("DoIt.aspx", other, "fan1"));
+                Assert.Equal("{\"error\":\"noone\",\"success\":\"false\",\"prizetype\":0,\"sn\":0}", Post("DoIt.aspx", other, "fan2"));
             }
         }
 
@@ -77,12 +81,13 @@ namespace WebApp.Tests
                 Post("DoIt.aspx", site, "fan2");
                 Assert.Equal("{\"success\":\"true\"}", Post("Dzp_Ok.aspx", site, "fan1", "&realname=%E5%BC%A0%E4%B8%89&tel=13800000000"));
 
-                DataTable bySn = Draws.GetDataTable(site.Wxid, 1, sn, "", 1, 10);
-                Assert.Equal("张三", bySn.Rows[0]["RealName"]);
-                Assert.Equal("13800000000", bySn.Rows[0]["Tel"]);
-                Assert.Equal(1, Draws.GetCount(site.Wxid, 1, "", "13800000000"));
-                Assert.Equal(2, Draws.GetCount(site.Wxid, 1, "", ""));
-                Assert.Equal(0, Draws.GetCount(site.Wxid, 1, sn, "13900000000"));
+                Portal.Page list = Portal.Manager.Get("searchportal/Module/Dzp/Prizes.aspx?uid=" + site.Wxid + "&appid=1");
+                Assert.Contains("共 2 条", list.Html);
+                Portal.Page bySn = list.Submit(null, "tbSn", sn, "Button2", "查询");
+                Assert.Contains("共 1 条", bySn.Html);
+                Assert.Contains("<td>张三</td>", bySn.Html);
+                Assert.Contains("共 1 条", list.Submit(null, "tbPhone", "13800000000", "Button2", "查询").Html);
+                Assert.Contains("共 0 条", list.Submit(null, "tbSn", sn, "tbPhone", "13900000000", "Button2", "查询").Html);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace WebApp.Tests
         };
 
         public readonly string UserName = "t" + Guid.NewGuid().ToString("N").Substring(0, 10);
-        public readonly string Wxid = "gh_" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        public string Wxid = "gh_" + Guid.NewGuid().ToString("N").Substring(0, 10);
         public readonly int Id;
 
         public Site(string token = "tok", string appId = "", string appSecret = "", int isLock = 0, string siteName = "")
@@ -41,9 +41,9 @@ namespace WebApp.Tests
             return Http.PostAsync(url, new StringContent(body, Encoding.UTF8, type)).Result.Content.ReadAsStringAsync().Result;
         }
 
-        public string Message(string from, string type, string fields)
+        public static string Message(string wxid, string from, string type, string fields)
         {
-            return Post("WeiXin.aspx", "<xml><ToUserName><![CDATA[" + Wxid + "]]></ToUserName><FromUserName><![CDATA[" + from
+            return Post("WeiXin.aspx", "<xml><ToUserName><![CDATA[" + wxid + "]]></ToUserName><FromUserName><![CDATA[" + from
                 + "]]></FromUserName><CreateTime>1380000000</CreateTime><MsgType><![CDATA[" + type + "]]></MsgType>" + fields + "</xml>");
         }
 

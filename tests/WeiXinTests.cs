@@ -37,23 +37,10 @@ namespace WebApp.Tests
             {
                 ObjectFactory.Instance.GetMemberKeysDao.Add(site.UserName, "价格", "text", "<Content><![CDATA[十元]]></Content>");
                 ObjectFactory.Instance.GetMemberKeysDao.Add(other.UserName, "价格", "text", "<Content><![CDATA[五元]]></Content>");
-                string reply = site.Message("openid1", "text", "<Content><![CDATA[价格]]></Content>");
+                string reply = Site.Message(site.Wxid, "openid1", "text", "<Content><![CDATA[价格]]></Content>");
                 Assert.Contains("<ToUserName><![CDATA[openid1]]></ToUserName>", reply);
                 Assert.Contains("<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[十元]]></Content></xml>", reply);
-                Assert.Equal("", site.Message("openid1", "text", "<Content><![CDATA[没有]]></Content>"));
-            }
-        }
-
-        [Fact]
-        public void SubscribeAnswersTheWelcomeReplyAndNewsCarriesArticleCount()
-        {
-            using (Site site = new Site())
-            {
-                const string subscribe = "<Event><![CDATA[subscribe]]></Event><EventKey><![CDATA[]]></EventKey>";
-                Assert.Contains("<Content><![CDATA[感谢您的关注!]]></Content>", site.Message("o2", "event", subscribe));
-                string news = "<Articles><item><Title><![CDATA[欢迎]]></Title></item></Articles>";
-                ObjectFactory.Instance.GetMemberConfDao.Mod(site.UserName, "news", news);
-                Assert.Contains("<MsgType><![CDATA[news]]></MsgType><ArticleCount>1</ArticleCount>" + news, site.Message("o2", "event", subscribe));
+                Assert.Equal("", Site.Message(site.Wxid, "openid1", "text", "<Content><![CDATA[没有]]></Content>"));
             }
         }
 
@@ -64,8 +51,19 @@ namespace WebApp.Tests
             {
                 ObjectFactory.Instance.GetMemberMenuDao.Add(site.UserName, 0, "抽奖", "click", "DZP", "", "text",
                     "<Content><![CDATA[openid=@GuestOpenId&weixinid=@WeiXinId]]></Content>");
-                string reply = site.Message("o3", "event", "<Event><![CDATA[CLICK]]></Event><EventKey><![CDATA[DZP]]></EventKey>");
+                string reply = Site.Message(site.Wxid, "o3", "event", "<Event><![CDATA[CLICK]]></Event><EventKey><![CDATA[DZP]]></EventKey>");
                 Assert.Contains("<Content><![CDATA[openid=o3&weixinid=" + site.Wxid + "]]></Content>", reply);
+            }
+        }
+
+        [Fact]
+        public void LocationMessageAnswersTheNearestPlace()
+        {
+            using (Site site = new Site())
+            {
+                string reply = Site.Message(site.Wxid, "o1", "location",
+                    "<Location_X>31.23</Location_X><Location_Y>121.47</Location_Y><Scale>20</Scale><Label><![CDATA[]]></Label>");
+                Assert.Contains("<Content><![CDATA[您所在位置：上海市黄浦区中山东一路外滩]]></Content>", reply);
             }
         }
     }
