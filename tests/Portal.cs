@@ -159,24 +159,23 @@ namespace WebApp.Tests
                     form[named.Success ? named.Groups[1].Value : id] = namesAndValues[i + 1];
                 }
                 FileInfo file = form.Values.OfType<FileInfo>().SingleOrDefault();
-                HttpContent content = new FormUrlEncodedContent(form.Where(f => f.Value is string).ToDictionary(f => f.Key, f => (string)f.Value));
-                if (file != null)
+                if (file == null)
                 {
-                    MultipartFormDataContent multipart = new MultipartFormDataContent();
-                    foreach (KeyValuePair<string, object> field in form)
-                    {
-                        if (field.Value == file)
-                        {
-                            multipart.Add(new ByteArrayContent(File.ReadAllBytes(file.FullName)), "\"" + field.Key + "\"", "\"" + file.Name + "\"");
-                        }
-                        else
-                        {
-                            multipart.Add(new StringContent((string)field.Value), "\"" + field.Key + "\"");
-                        }
-                    }
-                    content = multipart;
+                    return portal.Send(portal.http.PostAsync(Url, new FormUrlEncodedContent(form.ToDictionary(f => f.Key, f => (string)f.Value))).Result);
                 }
-                return portal.Send(portal.http.PostAsync(Url, content).Result);
+                MultipartFormDataContent multipart = new MultipartFormDataContent();
+                foreach (KeyValuePair<string, object> field in form)
+                {
+                    if (field.Value == file)
+                    {
+                        multipart.Add(new ByteArrayContent(File.ReadAllBytes(file.FullName)), "\"" + field.Key + "\"", "\"" + file.Name + "\"");
+                    }
+                    else
+                    {
+                        multipart.Add(new StringContent((string)field.Value), "\"" + field.Key + "\"");
+                    }
+                }
+                return portal.Send(portal.http.PostAsync(Url, multipart).Result);
             }
 
             private static string Attribute(string tag, string name)
