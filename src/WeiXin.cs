@@ -55,7 +55,7 @@ namespace WebApp
             string timestamp = Request.QueryString["timestamp"];
             string nonce = Request.QueryString["nonce"];
             string echostr = Request.QueryString["echostr"];
-            if (WeiXinUtil.CheckSignature(token, signature, timestamp, nonce))
+            if (!string.IsNullOrEmpty(token) && WeiXinUtil.CheckSignature(token, signature, timestamp, nonce))
             {
                 if (!string.IsNullOrEmpty(echoStr))
                 {
@@ -127,7 +127,7 @@ namespace WebApp
                     break;
                 case "event":
                     requestXML.EventType = root.SelectSingleNode("Event").InnerText;
-                    requestXML.EventKey = root.SelectSingleNode("EventKey").InnerText;
+                    requestXML.EventKey = root.SelectSingleNode("EventKey")?.InnerText;
                     break;
             }
             ResponseMsg(requestXML);

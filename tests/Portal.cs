@@ -42,11 +42,19 @@ namespace WebApp.Tests
         public Page LogIn(string checkCode = null)
         {
             Page login = Get("searchportal/Login.aspx");
+            return login.Submit(null, "tbUser", Config.ManageUserName, "tbPass", Config.ManagePassword,
+                "CheckCode", checkCode ?? Captcha(), "btnLogin", "登录");
+        }
+
+        /// <summary>
+        /// Fetches a new captcha for this session, and reads it.
+        /// </summary>
+        public string Captcha()
+        {
             using (Stream png = http.GetStreamAsync("searchportal/Captcha.aspx").Result)
             using (Bitmap captcha = new Bitmap(png))
             {
-                return login.Submit(null, "tbUser", Config.ManageUserName, "tbPass", Config.ManagePassword,
-                    "CheckCode", checkCode ?? ReadCaptcha(captcha), "btnLogin", "登录");
+                return ReadCaptcha(captcha);
             }
         }
 

@@ -39,7 +39,14 @@ namespace WebApp.Tests
             Portal visitor = new Portal();
             Assert.Equal("/searchportal/Login.aspx", visitor.Get("searchportal/Members.aspx").Url.AbsolutePath, true);
             Assert.Equal("/searchportal/Login.aspx", visitor.Get("searchportal/Module/Dzp/Prizes.aspx?uid=x&appid=1").Url.AbsolutePath);
+            Assert.Equal("/searchportal/Login.aspx", visitor.Get("searchportal/Index_Config.aspx?tbname=article").Url.AbsolutePath, true);
             Assert.Contains("alert('验证码错误。')", visitor.LogIn("wrong").Html);
+
+            Portal.Page login = visitor.Get("searchportal/Login.aspx");
+            string code = visitor.Captcha();
+            Assert.DoesNotContain("alert(", login.Submit(null, "tbUser", Config.ManageUserName, "tbPass", "wrong", "CheckCode", code, "btnLogin", "登录").Html);
+            Assert.Contains("alert('验证码错误。')", login.Submit(null, "tbUser", Config.ManageUserName, "tbPass", Config.ManagePassword,
+                "CheckCode", code, "btnLogin", "登录").Html);
             Assert.Equal("/searchportal/Members.aspx", visitor.LogIn().Url.AbsolutePath);
         }
 
@@ -54,6 +61,7 @@ namespace WebApp.Tests
             Assert.Contains("alert('两次输入密码不同!')", add(name, "other"));
             Assert.False(Members.ExitsUser(name));
             Assert.Contains("window.parent.Refresh();", add(name, "pw"));
+            Assert.NotEqual("8fe4c11451281c094a6578e6ddbf5eed", Members.Get("gh_" + name).GetString("PassWord")); // MD5 of "pw"
             Assert.Contains("<Content><![CDATA[感谢您的关注!]]></Content>", Site.Message("gh_" + name, "o", "event", Subscribe));
             Assert.Contains("alert('该帐号已存在!')", add(name, "pw"));
 
@@ -126,6 +134,7 @@ namespace WebApp.Tests
 
                 Portal.Page form = Portal.Manager.Get(edit + "&kid=" + keys.Get(site.Wxid, "apple").GetInt("id"));
                 Assert.Contains("value=\"apple\"", form.Html);
+                Assert.Contains("onchange=\"ShowContent(this.options[this.selectedIndex].value)\"", form.Html);
                 form.Submit(null, "tbKey", "cherry", "ddMsgType", "news", "Button1", "保存");
                 Assert.Equal("news", keys.Get(site.Wxid, "cherry").GetString("SendMsgType"));
 
@@ -156,18 +165,20 @@ namespace WebApp.Tests
                 Func<string, string, string, string, string> save = (pid, name, type, key) => Portal.Manager.Get(edit).Submit(null,
                     "ddPid", pid, "tbName", name, "ddType", type, "tbKey", key, "tbUrl", "http://x/", "Button1", "保存").Html;
                 save("0", "顶", "click", "TOP");
-                string top = Regex.Match(Portal.Manager.Get(edit).Html, "<option value=\"(\\d+)\">顶</option>").Groups[1].Value;
+                string form = Portal.Manager.Get(edit).Html;
+                Assert.Contains("onchange=\"ShowContent(this.options[this.selectedIndex].value)\"", form);
+                string top = Regex.Match(form, "<option value=\"(\\d+)\">顶</option>").Groups[1].Value;
                 save(top, "子", "click", "SUB");
-                save(top, "官网", "view", "");
-                save("0", "帮助", "view", "");
+                save(top, "官网<新>", "view", "");
+                save("0", "<帮助>", "view", "");
                 Assert.Contains("alert('KEY已存在!请更换一个。')", save("0", "重", "click", "SUB"));
 
                 string tree = Portal.Manager.Get("searchportal/Member_Menu.aspx?uid=" + site.Id).Html;
-                Assert.Matches("10px;\">顶</td>.*20px;\">子</td>.*20px;\">官网</td>.*10px;\">帮助</td>", tree.Replace("\n", ""));
+                Assert.Matches("10px;\">顶</td>.*20px;\">子</td>.*20px;\">官网&lt;新&gt;</td>.*10px;\">&lt;帮助&gt;</td>", tree.Replace("\n", ""));
                 Assert.DoesNotContain(">重</td>", tree);
                 tree = Portal.Manager.Get("searchportal/Member_Menu.aspx?act=del&uid=" + site.Id + "&kid=" + top).Html;
                 Assert.DoesNotContain(">子</td>", tree);
-                Assert.Contains(">帮助</td>", tree);
+                Assert.Contains(">&lt;帮助&gt;</td>", tree);
             }
         }
 
@@ -180,7 +191,7 @@ namespace WebApp.Tests
                 MemberMenuDao menus = ObjectFactory.Instance.GetMemberMenuDao;
                 foreach (Site member in new[] { site, wrong })
                 {
-                    menus.Add(member.UserName, 0, "菜单", "click", "TOP", "", "text", "");
+                    menus.Add(member.UserName, 0, "\"菜单\"", "click", "TOP", "", "text", "");
                     menus.Add(member.UserName, menus.Get(member.Wxid, "TOP").GetInt("id"), "官网", "view", "", "http://x/", "text", "");
                 }
                 Assert.Contains("alert('成功生成微信自定义菜单", Portal.Manager.Get("searchportal/Member_MenuGen.aspx?uid=" + site.Id).Html);
@@ -199,6 +210,7 @@ namespace WebApp.Tests
                 string shown = Portal.Manager.Get(conf).Html;
                 Assert.Contains("<option selected=\"selected\" value=\"news\">", shown);
                 Assert.Contains("value=\"http://x/a.png\"", shown);
+                Assert.Contains("onchange=\"ShowContent(this.options[this.selectedIndex].value)\"", shown);
                 string reply = Site.Message(site.Wxid, "o", "event", Subscribe);
                 Assert.Contains("<MsgType><![CDATA[news]]></MsgType><ArticleCount>1</ArticleCount>", reply);
                 Assert.Contains("<Title><![CDATA[欢迎]]></Title>", reply);

@@ -25,7 +25,7 @@ namespace WebApp.Tests
 
         public Site(string token = "tok", string appId = "", string appSecret = "", int isLock = 0, string siteName = "")
         {
-            ObjectFactory.Instance.GetMemberDao.Add(UserName, StringUtil.getMd5Hash("pw"), siteName, "", "", "", isLock,
+            ObjectFactory.Instance.GetMemberDao.Add(UserName, StringUtil.getPasswordHash("pw"), siteName, "", "", "", isLock,
                 DateTime.Now, token, appId, appSecret, Wxid);
             ObjectFactory.Instance.GetMemberConfDao.Add(UserName, "text", "<Content><![CDATA[感谢您的关注!]]></Content>");
             Id = ObjectFactory.Instance.GetMemberDao.Get(Wxid).GetInt("id");

@@ -26,6 +26,7 @@ namespace WebApp.Tests
                 string url = "WeiXin.aspx?wxid=" + site.Wxid + "&timestamp=1380000000&nonce=42&echostr=hello&signature=";
                 Assert.Equal("hello", Site.Get(url + Sign("mytoken", "1380000000", "42")));
                 Assert.Equal("error", Site.Get(url + Sign("other", "1380000000", "42")));
+                Assert.Equal("error", Site.Get(url.Replace(site.Wxid, "none") + Sign("", "1380000000", "42")));
             }
         }
 
@@ -64,6 +65,7 @@ namespace WebApp.Tests
                 string reply = Site.Message(site.Wxid, "o1", "location",
                     "<Location_X>31.23</Location_X><Location_Y>121.47</Location_Y><Scale>20</Scale><Label><![CDATA[]]></Label>");
                 Assert.Contains("<Content><![CDATA[您所在位置：上海市黄浦区中山东一路外滩]]></Content>", reply);
+                Assert.Equal("", Site.Message(site.Wxid, "o1", "event", "<Event><![CDATA[LOCATION]]></Event><Latitude>31.23</Latitude><Longitude>121.47</Longitude>"));
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -12,14 +13,14 @@ using System.Web.UI.WebControls.WebParts;
 
 namespace WebApp.searchportal
 {
-    public partial class Index_Config : System.Web.UI.Page
+    public partial class Index_Config : MemberPage
     {
         public string _tbname = "";
 
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            _tbname = Request.QueryString["tbname"];
+            _tbname = Path.GetFileName(Request.QueryString["tbname"]);
             if (string.IsNullOrEmpty(_tbname))
             {
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "indexconfig", "alert('表名不能为空!');history.back();", true);

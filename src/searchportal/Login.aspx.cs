@@ -21,8 +21,9 @@ namespace WebApp.searchportal
             string UserName = tbUser.Text;
             string UserPass = tbPass.Text;
             string CheckCodeStr = CheckCode.Text;
-     
-            if (!string.Equals(CheckCodeStr, (string)Session["CaptchaCode"], StringComparison.InvariantCultureIgnoreCase))
+            string SessionCodeStr = (string)Session["CaptchaCode"];
+            Session.Remove("CaptchaCode");
+            if (!string.Equals(CheckCodeStr, SessionCodeStr, StringComparison.InvariantCultureIgnoreCase))
             {
                 ClientScript.RegisterClientScriptBlock(this.GetType(), "login", "<script type=\"text/javascript\">alert('验证码错误。');history.back();</script>");
             }

@@ -31,7 +31,7 @@ namespace WebApp.searchportal
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "member_add", "alert('两次输入密码不同!');history.back();", true);
                 return;
             }
-            password = StringUtil.getMd5Hash(password);
+            password = StringUtil.getPasswordHash(password);
             string sitename = tbSiteName.Text;
             string contact = tbContact.Text;
             string email = tbEmail.Text;

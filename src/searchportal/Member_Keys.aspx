@@ -20,7 +20,7 @@
             <ItemTemplate>
                 <tr>
                     <td><asp:CheckBox ID="ChkId" runat="server" /><asp:TextBox ID="ChkTxt" runat="server" Text='<%# Eval("id") %>' style="display:none" /></td>
-                    <td><%# Eval("KeyText") %></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("KeyText")) %></td>
                     <td><%# Eval("SendMsgType") %></td>
                     <td>
                         <a href="javascript:OpenFrame('Member_KeysEdit.aspx?uid=<%# _id %>&kid=<%# Eval("id") %>')">编辑</a> |

@@ -11,7 +11,7 @@
     <p>关键字 <asp:TextBox ID="tbKey" runat="server" />
         <asp:RequiredFieldValidator ID="RequiredFieldValidator1" runat="server" ControlToValidate="tbKey" ErrorMessage="*" /></p>
     <p>回复类型
-        <asp:DropDownList ID="ddMsgType" runat="server" OnUnload="ddMsgType_Unload" onchange="ShowContent(this.value)">
+        <asp:DropDownList ID="ddMsgType" runat="server" OnPreRender="ddMsgType_PreRender">
             <asp:ListItem Value="text">文本</asp:ListItem>
             <asp:ListItem Value="news">图文</asp:ListItem>
         </asp:DropDownList></p>

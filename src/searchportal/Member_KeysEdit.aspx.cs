@@ -81,7 +81,7 @@ namespace WebApp.searchportal
             this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "member_keys", "window.parent.Refresh();", true);
         }
 
-        protected void ddMsgType_Unload(object sender, EventArgs e)
+        protected void ddMsgType_PreRender(object sender, EventArgs e)
         {
             ((DropDownList)sender).Attributes["onchange"] = "ShowContent(this.options[this.selectedIndex].value)";
         }

@@ -50,9 +50,9 @@ namespace WebApp.searchportal
             foreach (DataField df in menulist)
             {
                 sb.Append("<tr class=\"lines\">");
-                sb.Append("   <td style=\"text-align:left; padding-left:10px;\">").Append(df.GetString("MenuName")).Append("</td>");
-                sb.Append(" <td>").Append(df.GetString("MenuType")).Append("</td>");
-                sb.Append(" <td>").Append(df.GetString("MenuKey")).Append("</td>");
+                sb.Append("   <td style=\"text-align:left; padding-left:10px;\">").Append(HttpUtility.HtmlEncode(df.GetString("MenuName"))).Append("</td>");
+                sb.Append(" <td>").Append(HttpUtility.HtmlEncode(df.GetString("MenuType"))).Append("</td>");
+                sb.Append(" <td>").Append(HttpUtility.HtmlEncode(df.GetString("MenuKey"))).Append("</td>");
                 sb.Append(" <td>");
                 sb.Append(" <a href='javascript:Menu_Edit(" + _id + "," + df.GetString("id") + ")'>编辑</a>");
                 sb.Append(" |");
@@ -74,9 +74,9 @@ namespace WebApp.searchportal
             foreach (DataField df in submenulist)
             {
                 sb.Append("<tr class=\"lines\">");
-                sb.Append("   <td style=\"text-align:left; padding-left:20px;\">").Append(df.GetString("MenuName")).Append("</td>");
-                sb.Append(" <td>").Append(df.GetString("MenuType")).Append("</td>");
-                sb.Append(" <td>").Append(df.GetString("MenuKey")).Append("</td>");
+                sb.Append("   <td style=\"text-align:left; padding-left:20px;\">").Append(HttpUtility.HtmlEncode(df.GetString("MenuName"))).Append("</td>");
+                sb.Append(" <td>").Append(HttpUtility.HtmlEncode(df.GetString("MenuType"))).Append("</td>");
+                sb.Append(" <td>").Append(HttpUtility.HtmlEncode(df.GetString("MenuKey"))).Append("</td>");
                 sb.Append(" <td>");
                 sb.Append(" <a href='javascript:Menu_Edit(" + _id + "," + df.GetString("id") + ")'>编辑</a>");
                 sb.Append(" |");

@@ -19,7 +19,7 @@
     <p id="keyFields">KEY <asp:TextBox ID="tbKey" runat="server" /></p>
     <p id="urlFields">URL <asp:TextBox ID="tbUrl" runat="server" Columns="60" /></p>
     <p>回复类型
-        <asp:DropDownList ID="ddMsgType" runat="server" OnUnload="ddMsgType_Unload" onchange="ShowContent(this.value)">
+        <asp:DropDownList ID="ddMsgType" runat="server" OnPreRender="ddMsgType_PreRender">
             <asp:ListItem Value="text">文本</asp:ListItem>
             <asp:ListItem Value="news">图文</asp:ListItem>
         </asp:DropDownList></p>

@@ -103,7 +103,7 @@ namespace WebApp.searchportal
             ClientScript.RegisterClientScriptBlock(this.GetType(), "member_menu", "window.parent.Refresh();", true);
         }
 
-        protected void ddMsgType_Unload(object sender, EventArgs e)
+        protected void ddMsgType_PreRender(object sender, EventArgs e)
         {
             DropDownList dd;
             dd = (DropDownList)sender;

@@ -63,10 +63,10 @@ namespace WebApp.searchportal
             {
                 
                 str.Append("{");
-                str.Append(" \"type\":\"" + item.GetString("MenuType") + "\",");
-                str.Append(" \"name\":\"" + item.GetString("MenuName") + "\",");
-                str.Append(" \"key\":\"" + item.GetString("MenuKey") + "\",");
-                str.Append(" \"url\":\"" + item.GetString("MenuUrl") + "\"");
+                str.Append(" \"type\":\"" + HttpUtility.JavaScriptStringEncode(item.GetString("MenuType")) + "\",");
+                str.Append(" \"name\":\"" + HttpUtility.JavaScriptStringEncode(item.GetString("MenuName")) + "\",");
+                str.Append(" \"key\":\"" + HttpUtility.JavaScriptStringEncode(item.GetString("MenuKey")) + "\",");
+                str.Append(" \"url\":\"" + HttpUtility.JavaScriptStringEncode(item.GetString("MenuUrl")) + "\"");
                 str.Append(GetChilds(userid, item.GetInt("id")));
                 str.Append("}");
                 if (num < total) str.Append(",");
@@ -88,10 +88,10 @@ namespace WebApp.searchportal
                 foreach (var item in list)
                 {
                     str.Append("{");
-                    str.Append(" \"type\":\"" + item.GetString("MenuType") + "\",");
-                    str.Append(" \"name\":\"" + item.GetString("MenuName") + "\",");
-                    str.Append(" \"key\":\"" + item.GetString("MenuKey") + "\",");
-                    str.Append(" \"url\":\"" + item.GetString("MenuUrl") + "\"");
+                    str.Append(" \"type\":\"" + HttpUtility.JavaScriptStringEncode(item.GetString("MenuType")) + "\",");
+                    str.Append(" \"name\":\"" + HttpUtility.JavaScriptStringEncode(item.GetString("MenuName")) + "\",");
+                    str.Append(" \"key\":\"" + HttpUtility.JavaScriptStringEncode(item.GetString("MenuKey")) + "\",");
+                    str.Append(" \"url\":\"" + HttpUtility.JavaScriptStringEncode(item.GetString("MenuUrl")) + "\"");
                     str.Append(GetChilds(userid, item.GetInt("id")));
                     str.Append("}");
                     if (num < total) str.Append(",");

@@ -12,10 +12,10 @@
             <ItemTemplate>
                 <tr>
                     <td><asp:CheckBox ID="ChkId" runat="server" /><asp:TextBox ID="ChkTxt" runat="server" Text='<%# Eval("id") %>' style="display:none" /></td>
-                    <td><%# Eval("UserName") %></td>
-                    <td><%# Eval("SiteName") %></td>
-                    <td><%# Eval("Wxid") %></td>
-                    <td><%# Eval("Contact") %></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("UserName")) %></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("SiteName")) %></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("Wxid")) %></td>
+                    <td><%# HttpUtility.HtmlEncode(Eval("Contact")) %></td>
                     <td><%# Eval("IsLock").ToString() == "1" ? "是" : "否" %></td>
                     <td><%# Eval("CreateTime") %></td>
                     <td>

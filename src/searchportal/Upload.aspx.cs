@@ -39,7 +39,7 @@ namespace WebApp.searchportal
                 String[] allowedExtensions = extension.Split('|');
                 for (int i = 0; i < allowedExtensions.Length; i++)
                 {
-                    if (saveDir == allowedExtensions[i])
+                    if (string.Equals(saveDir, allowedExtensions[i], StringComparison.OrdinalIgnoreCase))
                     {
                         FileOK = true;
                         saveDir = "." + allowedExtensions[i];

@@ -9,7 +9,7 @@
 <body>
     <form id="form1" runat="server">
     <p>回复类型
-        <asp:DropDownList ID="ddMsgType" runat="server" OnUnload="ddMsgType_Unload" onchange="ShowContent(this.value)">
+        <asp:DropDownList ID="ddMsgType" runat="server" OnPreRender="ddMsgType_PreRender">
             <asp:ListItem Value="text">文本</asp:ListItem>
             <asp:ListItem Value="news">图文</asp:ListItem>
         </asp:DropDownList></p>

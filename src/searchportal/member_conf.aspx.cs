@@ -69,16 +69,16 @@ namespace WebApp.searchportal
       StringBuilder sbConfig = new StringBuilder();
       if (msgType.Equals("text"))
       {
-        sbConfig.Append("<Content><![CDATA[").Append(textContent.Text).Append("]]></Content>");
+        sbConfig.Append("<Content><![CDATA[").Append(textContent.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></Content>");
       }
       else if (msgType.Equals("news"))
       {
         sbConfig.AppendLine("<Articles>");
         sbConfig.AppendLine("<item>");
-        sbConfig.Append("<Title><![CDATA[").Append(newsTitle1.Text).Append("]]></Title>");
-        sbConfig.Append("<Description><![CDATA[").Append(newsDesc1.Text).Append("]]></Description>");
-        sbConfig.Append("<PicUrl><![CDATA[").Append(newsImg1.Text).Append("]]></PicUrl>");
-        sbConfig.Append("<Url><![CDATA[").Append(newsLink1.Text).Append("]]></Url>");
+        sbConfig.Append("<Title><![CDATA[").Append(newsTitle1.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></Title>");
+        sbConfig.Append("<Description><![CDATA[").Append(newsDesc1.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></Description>");
+        sbConfig.Append("<PicUrl><![CDATA[").Append(newsImg1.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></PicUrl>");
+        sbConfig.Append("<Url><![CDATA[").Append(newsLink1.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></Url>");
         sbConfig.Append("</item>");
         sbConfig.AppendLine("</Articles>");
       }
@@ -86,7 +86,7 @@ namespace WebApp.searchportal
       Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "member_conf", "window.parent.CloseFrame();", true);
     }
 
-    protected void ddMsgType_Unload(object sender, EventArgs e)
+    protected void ddMsgType_PreRender(object sender, EventArgs e)
     {
       ((System.Web.UI.WebControls.DropDownList)sender).Attributes["onchange"] = "ShowContent(this.options[this.selectedIndex].value)";
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web;
@@ -15,13 +16,13 @@ namespace WebXinLib.Utils
         }
 
         /// <summary>
-        /// MD5，小写十六进制
+        /// 加盐的 PBKDF2 密码散列：16 字节盐与 32 字节散列的 Base64
         /// </summary>
-        public static string getMd5Hash(string input)
+        public static string getPasswordHash(string input)
         {
-            using (MD5 md5 = MD5.Create())
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(input, 16, 10000))
             {
-                return HexString(md5.ComputeHash(Encoding.UTF8.GetBytes(input)));
+                return Convert.ToBase64String(pbkdf2.Salt.Concat(pbkdf2.GetBytes(32)).ToArray());
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Security;
 using System.Text;
 using System.Web;
 using System.Web.UI;
@@ -33,7 +34,7 @@ namespace WebApp.searchportal.Module.Dzp
             this._uid = RequestUtil.getString(Request, "uid");
             this._appid = RequestUtil.getInt(Request, "appid");
             this._exits = ObjectFactory.Instance.GetAppDao.ExitsMemberApp(_uid, _appid);
-            string url = HttpContext.Current.Request.Url.Host + HttpContext.Current.Request.ApplicationPath + "/Apps/DaZhuanPan/?openid=@GuestOpenId&amp;weixinid=" + this._uid + "&amp;appid=" + this._appid;
+            string url = HttpContext.Current.Request.Url.Host + HttpContext.Current.Request.ApplicationPath + "/Apps/DaZhuanPan/?openid=@GuestOpenId&amp;weixinid=" + HttpUtility.UrlEncode(this._uid) + "&amp;appid=" + this._appid;
             url = url.Replace("//", "/");
             liUrls.Text = "http://" + url;
 
@@ -78,14 +79,14 @@ namespace WebApp.searchportal.Module.Dzp
         {
             System.Text.StringBuilder sb = new StringBuilder();
             sb.AppendLine("<dzp>");
-            sb.Append("<pnum>").Append(tbNum.Text).Append("</pnum>");
-            sb.Append("<percent>").Append(tbPer.Text).Append("</percent>");
-            sb.Append("<ponetitle><![CDATA[").Append(tbP1.Text).Append("]]></ponetitle>");
-            sb.Append("<ponenum><![CDATA[").Append(tbPn1.Text).Append("]]></ponenum>");
-            sb.Append("<psndtitle><![CDATA[").Append(tbP2.Text).Append("]]></psndtitle>");
-            sb.Append("<psndnum><![CDATA[").Append(tbPn2.Text).Append("]]></psndnum>");
-            sb.Append("<pthdtitle><![CDATA[").Append(tbP3.Text).Append("]]></pthdtitle>");
-            sb.Append("<pthdnum><![CDATA[").Append(tbPn3.Text).Append("]]></pthdnum>");
+            sb.Append("<pnum>").Append(SecurityElement.Escape(tbNum.Text)).Append("</pnum>");
+            sb.Append("<percent>").Append(SecurityElement.Escape(tbPer.Text)).Append("</percent>");
+            sb.Append("<ponetitle><![CDATA[").Append(tbP1.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></ponetitle>");
+            sb.Append("<ponenum><![CDATA[").Append(tbPn1.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></ponenum>");
+            sb.Append("<psndtitle><![CDATA[").Append(tbP2.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></psndtitle>");
+            sb.Append("<psndnum><![CDATA[").Append(tbPn2.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></psndnum>");
+            sb.Append("<pthdtitle><![CDATA[").Append(tbP3.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></pthdtitle>");
+            sb.Append("<pthdnum><![CDATA[").Append(tbPn3.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></pthdnum>");
             sb.AppendLine("</dzp>");
 
             if (_exits)
