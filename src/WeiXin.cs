@@ -54,7 +54,6 @@ namespace WebApp
             string signature = Request.QueryString["signature"];
             string timestamp = Request.QueryString["timestamp"];
             string nonce = Request.QueryString["nonce"];
-            string echostr = Request.QueryString["echostr"];
             if (!string.IsNullOrEmpty(token) && WeiXinUtil.CheckSignature(token, signature, timestamp, nonce))
             {
                 if (!string.IsNullOrEmpty(echoStr))
@@ -227,7 +226,7 @@ namespace WebApp
             }
             catch (Exception ex)
             {
-                LogUtil.Debug("异常：" + ex.Message + "Struck:" + ex.StackTrace.ToString());
+                LogUtil.Debug("异常：" + ex.Message + "Struck:" + ex.StackTrace);
             }
         }
 

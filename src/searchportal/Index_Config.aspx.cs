@@ -4,11 +4,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using WebXinLib.Utils;
-using System.Web.UI;
-using System.Web;
 using System.Web.Security;
 using System.Web.UI.HtmlControls;
-using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 namespace WebApp.searchportal

@@ -38,7 +38,6 @@ namespace WebApp.searchportal
         public void BindList()
         {
             int currentPage = RequestUtil.getInt(Request, "CurrentPage");
-            string typename = string.Empty;
             currentPage = currentPage < 1 ? 1 : currentPage;
             if (Pager1.CurrentIndex > 0)
             {
@@ -104,7 +103,6 @@ namespace WebApp.searchportal
             {
                 RepeaterItem item = RepeatList.Items[i];
                 CheckBox ChkId = (CheckBox)item.FindControl("ChkId");
-                TextBox ChkTxt = (TextBox)item.FindControl("ChkTxt");
 
                 if (ChkId.Checked)
                 {

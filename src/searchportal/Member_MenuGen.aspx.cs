@@ -29,7 +29,6 @@ namespace WebApp.searchportal
                 if (entity != null)
                 {
                     this._username = entity.GetString("UserName");
-                    string token = entity.GetString("Token");
                     string appid = entity.GetString("AppId");
                     string appsecret = entity.GetString("AppSecret");
                     string result;

@@ -50,7 +50,6 @@ namespace WebApp.searchportal
         {
             long bdate = DateTime.Now.Ticks;
             int currentPage = RequestUtil.getInt(Request, "CurrentPage");
-            string typename = string.Empty;
             currentPage = currentPage < 1 ? 1 : currentPage;
             if (Pager1.CurrentIndex > 0)
             {
@@ -126,7 +125,6 @@ namespace WebApp.searchportal
             {
                 RepeaterItem item = RepeatList.Items[i];
                 CheckBox ChkId = (CheckBox)item.FindControl("ChkId");
-                TextBox ChkTxt = (TextBox)item.FindControl("ChkTxt");
 
                 if (ChkId.Checked)
                 {

@@ -96,7 +96,7 @@ namespace WebApp.searchportal
                     }
                     catch (Exception ex)
                     {
-                        this.Label1.Text = "发生错误：" + ex.Message.ToString();
+                        this.Label1.Text = "发生错误：" + ex.Message;
                     }
                 }
                 else

@@ -41,7 +41,6 @@ namespace WebApp.Apps.DaZhuanPan
         XmlDocument xmldoc = new XmlDocument();
         xmldoc.LoadXml(config);
         XmlElement xe = xmldoc.DocumentElement;
-        StringBuilder sb = new StringBuilder();
         pnum = Convert.ToInt32(xe.SelectSingleNode("pnum").InnerText);
         p_per = Convert.ToInt32(xe.SelectSingleNode("percent").InnerText);
         pz1 = Convert.ToInt32(xe.SelectSingleNode("ponenum").InnerText);
