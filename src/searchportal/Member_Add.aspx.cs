@@ -50,8 +50,8 @@ namespace WebApp.searchportal
             }
             else
             {
-                double maxcount = ObjectFactory.Instance.GetMemberDao.GetCount(-1, null);
-                if (maxcount >= 5)
+                int count = ObjectFactory.Instance.GetMemberDao.GetCount(-1, null);
+                if (count >= 5)
                 {
                     this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "member_add", "alert('用户数已超出范围!');history.back();", true);
                 }

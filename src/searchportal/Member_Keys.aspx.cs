@@ -85,8 +85,8 @@ namespace WebApp.searchportal
         /// <param name="e"></param>
         public void pager_Command(Object sender, CommandEventArgs e)
         {
-            int currnetPageIndex = Convert.ToInt32(e.CommandArgument);
-            Pager1.CurrentIndex = currnetPageIndex;
+            int currentPageIndex = Convert.ToInt32(e.CommandArgument);
+            Pager1.CurrentIndex = currentPageIndex;
             BindData();
         }
 

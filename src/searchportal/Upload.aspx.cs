@@ -33,31 +33,31 @@ namespace WebApp.searchportal
             if (this.FileUpload1.HasFile)
             {
                 Boolean FileOK = false;
-                String saveDir = Path.GetExtension(FileUpload1.FileName);
-                if (saveDir.Length > 0) saveDir = saveDir.Substring(1);
+                String fileExt = Path.GetExtension(FileUpload1.FileName);
+                if (fileExt.Length > 0) fileExt = fileExt.Substring(1);
                 String extension = "jpg|png|gif|bmp|swf|fla|flv|mp3|wmv|rm|rmvb|ram|avi|wma|rar|zip|doc|txt|xls";
                 String[] allowedExtensions = extension.Split('|');
                 for (int i = 0; i < allowedExtensions.Length; i++)
                 {
-                    if (string.Equals(saveDir, allowedExtensions[i], StringComparison.OrdinalIgnoreCase))
+                    if (string.Equals(fileExt, allowedExtensions[i], StringComparison.OrdinalIgnoreCase))
                     {
                         FileOK = true;
-                        saveDir = "." + allowedExtensions[i];
+                        fileExt = "." + allowedExtensions[i];
                         break;
                     }
                 }
                 if (FileOK)
                 {
-                    string patha = "\\";
+                    string separator = "\\";
 
-                    string rootDir = Server.MapPath("/upload") + patha;
+                    string rootDir = Server.MapPath("/upload") + separator;
                     FileUtil.MakeFolder(rootDir);
                     string folder = DateUtil.GetShortDateString();
               
-                    string directoryPath = rootDir + patha + folder + patha;
+                    string directoryPath = rootDir + separator + folder + separator;
                     FileUtil.MakeFolder(directoryPath);
                     string fileName = DateUtil.GetTimeNumString();
-                    string fileSaveName = fileName + saveDir;
+                    string fileSaveName = fileName + fileExt;
                     string path = directoryPath + fileSaveName;
                     string resultPath = "/upload/" + folder + "/" + fileSaveName;
                     StringBuilder sb = new StringBuilder();
@@ -73,22 +73,22 @@ namespace WebApp.searchportal
                         {
 
                             int step = 500;
-                            int flag = 0;
+                            int readSize = 0;
                             Byte[] buffer = new Byte[step];
                             using (FileStream fStream = new FileStream(path, FileMode.Create))
                             {
-                                while (flag < file_size)
+                                while (readSize < file_size)
                                 {
                                     int j = FileUpload1.PostedFile.InputStream.Read(buffer, 0, step);
 
                                     fStream.Write(buffer, 0, j);
-                                    flag = flag + j;
+                                    readSize = readSize + j;
                                 }
                             }
 
-                            string host = HttpContext.Current.Request.Url.Host + HttpContext.Current.Request.ApplicationPath + resultPath;
-                            host=host.Replace("//", "/");
-                            sb.Append("window.parent.document.getElementById('" + HttpUtility.JavaScriptStringEncode(rid) + "').value='http://" + HttpUtility.JavaScriptStringEncode(host) + "';");
+                            string url = HttpContext.Current.Request.Url.Host + HttpContext.Current.Request.ApplicationPath + resultPath;
+                            url=url.Replace("//", "/");
+                            sb.Append("window.parent.document.getElementById('" + HttpUtility.JavaScriptStringEncode(rid) + "').value='http://" + HttpUtility.JavaScriptStringEncode(url) + "';");
                             sb.Append("window.parent.CloseFrame();");
                         }
                         sb.Append("</script>");

@@ -51,11 +51,11 @@ namespace WebApp.searchportal
         if (msgType.Equals("text")) textContent.Text = xe.InnerText;
         else if (msgType.Equals("news"))
         {
-          XmlNode textnoe = xe.FirstChild;
-          newsTitle1.Text = textnoe.SelectSingleNode("Title").InnerText;
-          newsDesc1.Text = textnoe.SelectSingleNode("Description").InnerText;
-          newsImg1.Text = textnoe.SelectSingleNode("PicUrl").InnerText;
-          newsLink1.Text = textnoe.SelectSingleNode("Url").InnerText;
+          XmlNode itemNode = xe.FirstChild;
+          newsTitle1.Text = itemNode.SelectSingleNode("Title").InnerText;
+          newsDesc1.Text = itemNode.SelectSingleNode("Description").InnerText;
+          newsImg1.Text = itemNode.SelectSingleNode("PicUrl").InnerText;
+          newsLink1.Text = itemNode.SelectSingleNode("Url").InnerText;
         }
         //设定下拉list默认值
         System.Web.UI.WebControls.ListItem li = ddMsgType.Items.FindByValue(msgType);

@@ -50,8 +50,8 @@ namespace WebApp.searchportal.Module.Dzp
 
         public void pager_Command(Object sender, CommandEventArgs e)
         {
-            int currnetPageIndex = Convert.ToInt32(e.CommandArgument);
-            this.Pager1.CurrentIndex = currnetPageIndex;
+            int currentPageIndex = Convert.ToInt32(e.CommandArgument);
+            this.Pager1.CurrentIndex = currentPageIndex;
             BindList();
         }
         protected void Button2_Click(object sender, EventArgs e)
