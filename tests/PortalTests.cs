@@ -59,7 +59,7 @@ namespace WebApp.Tests
                 "tbPassWord", "pw", "tbPassConfirm", confirm, "Button1", "保存").Html;
 
             Assert.Contains("alert('两次输入密码不同!')", add(name, "other"));
-            Assert.False(Members.ExitsUser(name));
+            Assert.False(Members.ExistsUser(name));
             Assert.Contains("window.parent.Refresh();", add(name, "pw"));
             Assert.NotEqual("8fe4c11451281c094a6578e6ddbf5eed", Members.Get("gh_" + name).GetString("PassWord")); // MD5 of "pw"
             Assert.Contains("<Content><![CDATA[感谢您的关注!]]></Content>", Site.Message("gh_" + name, "o", "event", Subscribe));
@@ -71,7 +71,7 @@ namespace WebApp.Tests
                 sites.Add(new Site(isLock: 1));
             }
             Assert.Contains("alert('用户数已超出范围!')", add(name + "x", "pw"));
-            Assert.False(Members.ExitsUser(name + "x"));
+            Assert.False(Members.ExistsUser(name + "x"));
             sites.ForEach(site => site.Dispose());
             Members.Delete(Members.Get("gh_" + name).GetInt("id"));
         }

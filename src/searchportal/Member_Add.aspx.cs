@@ -43,8 +43,8 @@ namespace WebApp.searchportal
             string appSecret = tbAppSecret.Text;
             string wxid = tbWxid.Text;
 
-            bool isExits = ObjectFactory.Instance.GetMemberDao.ExitsUser(username);
-            if (isExits)
+            bool exists = ObjectFactory.Instance.GetMemberDao.ExistsUser(username);
+            if (exists)
             {
                 this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "member_add", "alert('该帐号已存在!');history.back();", true);
             }

@@ -70,8 +70,8 @@ namespace WebApp.searchportal
             }
             else
             {
-                bool isExits = ObjectFactory.Instance.GetMemberKeysDao.ExitsKey(_username, key);
-                if (isExits)
+                bool exists = ObjectFactory.Instance.GetMemberKeysDao.ExistsKey(_username, key);
+                if (exists)
                 {
                     this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), "member_keys", "alert('该关键字已存在!');history.back();", true);
                 }

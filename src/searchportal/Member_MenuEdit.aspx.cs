@@ -93,8 +93,8 @@ namespace WebApp.searchportal
             }
             else
             {
-               bool exits= ObjectFactory.Instance.GetMemberMenuDao.ExitsKey(_username, key);
-               if (exits)
+               bool exists= ObjectFactory.Instance.GetMemberMenuDao.ExistsKey(_username, key);
+               if (exists)
                {
                    ClientScript.RegisterClientScriptBlock(this.GetType(), "member_menu", "alert('KEY已存在!请更换一个。');history.back();", true);
                }

@@ -18,7 +18,7 @@ namespace WebXinLib.Db
             return df == null ? "" : df.GetString("Config");
         }
 
-        public bool ExitsMemberApp(string uid, int appId)
+        public bool ExistsMemberApp(string uid, int appId)
         {
             return DbHelper.Count("SELECT COUNT(*) FROM wx_member_app WHERE Uid = @p0 AND AppId = @p1", uid, appId) > 0;
         }

@@ -29,7 +29,7 @@ namespace WebXinLib.Db
             return df == null ? "" : df.GetString("UserName");
         }
 
-        public bool ExitsUser(string userName)
+        public bool ExistsUser(string userName)
         {
             return DbHelper.Count("SELECT COUNT(*) FROM wx_member WHERE UserName = @p0", userName) > 0;
         }

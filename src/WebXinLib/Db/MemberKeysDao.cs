@@ -36,7 +36,7 @@ namespace WebXinLib.Db
             return DbHelper.Count("SELECT COUNT(*) FROM wx_member_keys" + Filter, userName, key, "%" + key + "%");
         }
 
-        public bool ExitsKey(string userName, string key)
+        public bool ExistsKey(string userName, string key)
         {
             return DbHelper.Count("SELECT COUNT(*) FROM wx_member_keys WHERE UserName = @p0 AND KeyText = @p1", userName, key) > 0;
         }

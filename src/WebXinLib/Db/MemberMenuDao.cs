@@ -34,7 +34,7 @@ namespace WebXinLib.Db
             return DbHelper.GetTable(ByParent, userName, pid);
         }
 
-        public bool ExitsKey(string userName, string key)
+        public bool ExistsKey(string userName, string key)
         {
             return DbHelper.Count("SELECT COUNT(*) FROM wx_member_menu WHERE UserName = @p0 AND MenuKey = @p1 AND MenuKey <> ''", userName, key) > 0;
         }

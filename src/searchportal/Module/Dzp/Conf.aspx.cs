@@ -17,7 +17,7 @@ namespace WebApp.searchportal.Module.Dzp
     {
         private string _uid = "";
         private int _appid = 0;
-        private bool _exits = false;
+        private bool _exists = false;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -33,7 +33,7 @@ namespace WebApp.searchportal.Module.Dzp
 
             this._uid = RequestUtil.getString(Request, "uid");
             this._appid = RequestUtil.getInt(Request, "appid");
-            this._exits = ObjectFactory.Instance.GetAppDao.ExitsMemberApp(_uid, _appid);
+            this._exists = ObjectFactory.Instance.GetAppDao.ExistsMemberApp(_uid, _appid);
             string url = HttpContext.Current.Request.Url.Host + HttpContext.Current.Request.ApplicationPath + "/Apps/DaZhuanPan/?openid=@GuestOpenId&amp;weixinid=" + HttpUtility.UrlEncode(this._uid) + "&amp;appid=" + this._appid;
             url = url.Replace("//", "/");
             liUrls.Text = "http://" + url;
@@ -49,7 +49,7 @@ namespace WebApp.searchportal.Module.Dzp
         /// </summary>
         public void BindData()
         {
-            if (_exits)
+            if (_exists)
             {
                 string appcfg = ObjectFactory.Instance.GetAppDao.GetMemberConfig(_uid, _appid);
                 if (!string.IsNullOrEmpty(appcfg))
@@ -89,7 +89,7 @@ namespace WebApp.searchportal.Module.Dzp
             sb.Append("<pthdnum><![CDATA[").Append(tbPn3.Text.Replace("]]>", "]]]]><![CDATA[>")).Append("]]></pthdnum>");
             sb.AppendLine("</dzp>");
 
-            if (_exits)
+            if (_exists)
             {
                 ObjectFactory.Instance.GetAppDao.ModMemberApp(_uid, _appid, sb.ToString());
             }
